@@ -2,7 +2,6 @@ using Blazored.Toast;
 using Blazored.Toast.Configuration;
 using SeldeLia.DevKit.Contracts.Models;
 using SeldeLia.DevKit.Core.Resources;
-using SeldeLia.DevKit.Web.Blazor.Server.SPA.Components;
 using SeldeLia.DevKit.Web.Localization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

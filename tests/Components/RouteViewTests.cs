@@ -1,0 +1,120 @@
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.Extensions.DependencyInjection;
+using SeldeLia.DevKit.Web.Blazor.Server.Components;
+using SeldeLia.DevKit.Web.Blazor.Server.Services;
+
+namespace SeldeLia.DevKit.Web.Blazor.Server.Tests.Components;
+
+public class RouteViewTests : LibraryContext
+{
+    public RouteViewTests() => Services.AddSingleton<ICustomComponentActivator>(new ComponentActivator());
+
+    private string RenderRoute<TPage>(Dictionary<string, object?>? routeValues = null) =>
+        Render<CustomAuthorizeRouteView>(p => p
+            .Add(v => v.RouteData, new RouteData(typeof(TPage), routeValues ?? []))
+            .Add(v => v.DefaultLayout, typeof(DefaultLayout))
+            .Add(v => v.NotAuthorized, (RenderFragment<AuthenticationState>)(_ => b => b.AddContent(0, "not authorized"))))
+        .Markup;
+
+    [Fact]
+    public void Page_without_authorize_shows_in_the_default_layout_with_its_route_values()
+    {
+        var markup = RenderRoute<OpenPage>(new() { ["Id"] = "42" });
+
+        Assert.Equal("<main class=\"default\"><p>open 42</p></main>", markup);
+    }
+
+    [Fact]
+    public void Authorize_needs_a_signed_in_user()
+    {
+        Assert.Equal("not authorized", RenderRoute<SignedInPage>());
+
+        Auth.SetAuthorized("ada");
+        Assert.Contains("signed in", RenderRoute<SignedInPage>());
+    }
+
+    [Fact]
+    public void Roles_need_any_listed_role()
+    {
+        Auth.SetAuthorized("ada");
+        Assert.Equal("not authorized", RenderRoute<RolePage>());
+
+        Auth.SetRoles("Editor");
+        Assert.Contains("role", RenderRoute<RolePage>());
+    }
+
+    [Fact]
+    public void Policy_is_checked_through_the_authorization_service()
+    {
+        Auth.SetAuthorized("ada");
+        Assert.Equal("not authorized", RenderRoute<PolicyPage>());
+
+        Auth.SetPolicies("CanEdit");
+        Assert.Contains("policy", RenderRoute<PolicyPage>());
+    }
+
+    [Fact]
+    public void Page_layout_wins_over_the_default_layout()
+    {
+        Assert.Equal("<section class=\"own\"><p>own layout</p></section>", RenderRoute<OwnLayoutPage>());
+    }
+
+    [Fact]
+    public void AuthorizeRouteViewCore_gives_a_derived_view_the_authorization_of_the_page()
+    {
+        string RenderCore<TPage>() => Render<CoreRouteView>(p => p.Add(v => v.RouteData, new RouteData(typeof(TPage), new Dictionary<string, object?>()))).Markup;
+
+        Assert.Equal("authorized", RenderCore<OpenPage>());
+        Assert.Equal("denied", RenderCore<RolePage>());
+        Auth.SetAuthorized("ada").SetRoles("Admin");
+        Assert.Equal("authorized", RenderCore<RolePage>());
+    }
+
+    private class CoreRouteView : AuthorizeRouteViewCore
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder) =>
+            builder.AddContent(0, IsAuthorizing ? "authorizing" : Authorized ? "authorized" : "denied");
+    }
+
+    private class DefaultLayout : LayoutComponentBase
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "main");
+            builder.AddAttribute(1, "class", "default");
+            builder.AddContent(2, Body);
+            builder.CloseElement();
+        }
+    }
+
+    private class OwnLayout : LayoutComponentBase
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
+        {
+            builder.OpenElement(0, "section");
+            builder.AddAttribute(1, "class", "own");
+            builder.AddContent(2, Body);
+            builder.CloseElement();
+        }
+    }
+
+    private abstract class TextPage(string text) : ComponentBase
+    {
+        protected override void BuildRenderTree(RenderTreeBuilder builder) => builder.AddMarkupContent(0, $"<p>{text}</p>");
+    }
+
+    private class OpenPage : ComponentBase
+    {
+        [Parameter] public string? Id { get; set; }
+        protected override void BuildRenderTree(RenderTreeBuilder builder) => builder.AddMarkupContent(0, $"<p>open {Id}</p>");
+    }
+
+    [Authorize] private class SignedInPage() : TextPage("signed in");
+    [Authorize(Roles = "Admin, Editor")] private class RolePage() : TextPage("role");
+    [Authorize(Policy = "CanEdit")] private class PolicyPage() : TextPage("policy");
+    [Layout(typeof(OwnLayout))] private class OwnLayoutPage() : TextPage("own layout");
+}
