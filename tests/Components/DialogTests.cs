@@ -15,6 +15,16 @@ public class DialogTests : LibraryContext
             .Add(m => m.OnClose, (ModalResult r) => _result = r)
             .AddChildContent(dialog));
 
+    private void AssertOkButtonClosesWithTrueAndCancelCancels(IRenderedComponent<BlazoredModalInstance> cut, string okButton)
+    {
+        cut.Find(okButton).Click();
+        Assert.False(_result!.Cancelled);
+        Assert.Equal(true, _result.Data);
+
+        cut.Find("button.btn-warning").Click();
+        Assert.True(_result.Cancelled);
+    }
+
     [Fact]
     public void ConfirmDialog_confirm_closes_with_ok_true_and_cancel_cancels()
     {
@@ -23,12 +33,7 @@ public class DialogTests : LibraryContext
 
         Assert.Contains("&lt;b&gt;Delete&lt;/b&gt; item 4?", cut.Find(".alert").InnerHtml);
         Assert.Equal("Are you sure you want to continue?", cut.Find("strong").TextContent);
-        cut.Find("button.btn-danger").Click();
-        Assert.False(_result!.Cancelled);
-        Assert.Equal(true, _result.Data);
-
-        cut.Find("button.btn-warning").Click();
-        Assert.True(_result.Cancelled);
+        AssertOkButtonClosesWithTrueAndCancelCancels(cut, "button.btn-danger");
     }
 
     [Fact]
@@ -39,11 +44,6 @@ public class DialogTests : LibraryContext
 
         Assert.Equal("plan", cut.Find(".alert b").TextContent);
         Assert.Equal("Continue", cut.Find("button.btn-success").TextContent);
-        cut.Find("button.btn-success").Click();
-        Assert.False(_result!.Cancelled);
-        Assert.Equal(true, _result.Data);
-
-        cut.Find("button.btn-warning").Click();
-        Assert.True(_result.Cancelled);
+        AssertOkButtonClosesWithTrueAndCancelCancels(cut, "button.btn-success");
     }
 }
