@@ -80,27 +80,8 @@ public class RouteViewTests : LibraryContext
             builder.AddContent(0, IsAuthorizing ? "authorizing" : Authorized ? "authorized" : "denied");
     }
 
-    private class DefaultLayout : LayoutComponentBase
-    {
-        protected override void BuildRenderTree(RenderTreeBuilder builder)
-        {
-            builder.OpenElement(0, "main");
-            builder.AddAttribute(1, "class", "default");
-            builder.AddContent(2, Body);
-            builder.CloseElement();
-        }
-    }
-
-    private class OwnLayout : LayoutComponentBase
-    {
-        protected override void BuildRenderTree(RenderTreeBuilder builder)
-        {
-            builder.OpenElement(0, "section");
-            builder.AddAttribute(1, "class", "own");
-            builder.AddContent(2, Body);
-            builder.CloseElement();
-        }
-    }
+    private class DefaultLayout() : WrapperLayout("main", "default");
+    private class OwnLayout() : WrapperLayout("section", "own");
 
     private abstract class TextPage(string text) : ComponentBase
     {

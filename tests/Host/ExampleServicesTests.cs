@@ -96,13 +96,4 @@ public class OverridePage : OriginalPage
     protected override void BuildRenderTree(RenderTreeBuilder builder) => builder.AddMarkupContent(0, "<p>override</p>");
 }
 
-public class OverrideLayout : LayoutComponentBase
-{
-    protected override void BuildRenderTree(RenderTreeBuilder builder)
-    {
-        builder.OpenElement(0, "div");
-        builder.AddAttribute(1, "class", "override-layout");
-        builder.AddContent(2, Body);
-        builder.CloseElement();
-    }
-}
+public class OverrideLayout() : WrapperLayout("div", "override-layout");
