@@ -74,13 +74,14 @@ public class ExampleHostTests(WebApplicationFactory<Program> factory) : IClassFi
     }
 
     [Fact]
-    public async Task Bundles_hold_the_library_scripts_and_the_rtl_bootstrap()
+    public async Task Bundles_hold_the_library_scripts_and_styles_and_the_rtl_bootstrap()
     {
         var client = Client();
 
         var script = await client.GetStringAsync("/js/cb.general.spa.min.js");
         Assert.Contains("localStorageInterop", script);
         Assert.Contains("Bootstrap v5.3.9", script);
+        Assert.Contains(".brand-splash-screen{", await client.GetStringAsync("/css/cb.general.spa.ltr.min.css"));
         var rtl = await client.GetStringAsync("/css/cb.general.spa.rtl.min.css");
         Assert.Contains(".float-start{float:right", rtl);
         Assert.Contains("_content/SeldeLia.DevKit.Web.Blazor.Server/icons/bootstrap-icons/font/fonts/bootstrap-icons.woff2", rtl);
