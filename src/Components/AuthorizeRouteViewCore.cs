@@ -8,6 +8,9 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components;
 
     public abstract class AuthorizeRouteViewCore : ComponentBase
     {
+        [Inject]
+        private IAuthorizationService AuthorizationService { get; set; } = default!;
+
         [CascadingParameter]
         private Task<AuthenticationState> AuthenticationState { get; set; } = default!;
 
@@ -64,12 +67,15 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components;
                 // Policy-based authorization
                 if (!string.IsNullOrEmpty(attribute.Policy))
                 {
-                    if (user.Identity?.IsAuthenticated == true)
+                    if (!(await AuthorizationService.AuthorizeAsync(user, attribute.Policy)).Succeeded)
+                    {
+                        return false;
+                    }
+
+                    if (string.IsNullOrEmpty(attribute.Roles))
                     {
                         continue;
                     }
-
-                    return false;
                 }
 
                 // Role-based authorization

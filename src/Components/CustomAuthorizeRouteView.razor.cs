@@ -140,8 +140,8 @@ public class CustomAuthorizeRouteView : ComponentBase
                     return false;
             }
 
-            // Check role-based authorization
-            else if (!string.IsNullOrEmpty(attribute.Roles))
+            // Check role-based authorization, also when a policy is named
+            if (!string.IsNullOrEmpty(attribute.Roles))
             {
                 // "Admin, Editor" becomes "Admin" and "Editor"; an empty entry from a trailing
                 // comma never matches a role.
@@ -206,7 +206,7 @@ public class CustomAuthorizeRouteView : ComponentBase
     {
         return RouteData.RouteValues.ToDictionary(
             kvp => kvp.Key,
-            kvp => kvp.Value ?? new object()
+            kvp => kvp.Value!
         );
     }
 

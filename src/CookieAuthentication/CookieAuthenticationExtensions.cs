@@ -33,7 +33,7 @@ internal static class CookieAuthenticationExtensions
         // With no scheme name given, the handler is registered under "Cookies".
         authenticationBuilder.AddCookie((option) =>
         {
-            option.Cookie.SecurePolicy = CookieSecurePolicy.None;
+            option.Cookie.SecurePolicy = CookieSecurePolicy.SameAsRequest;
             option.Cookie.Name = settings.CookieName;
             option.Cookie.HttpOnly = settings.CookieHttpOnly;
             option.Cookie.SameSite = SameSiteMode.Lax;

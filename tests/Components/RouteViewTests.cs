@@ -21,11 +21,15 @@ public class RouteViewTests : LibraryContext
         .Markup;
 
     [Fact]
-    public void Page_without_authorize_shows_in_the_default_layout_with_its_route_values()
+    public void Page_without_authorize_shows_with_its_route_values_in_the_default_layout_or_alone()
     {
         var markup = RenderRoute<OpenPage>(new() { ["Id"] = "42" });
 
         Assert.Equal("<main class=\"default\"><p>open 42</p></main>", markup);
+
+        // No layout at all, and an optional route value that is absent
+        var alone = Render<CustomAuthorizeRouteView>(p => p.Add(v => v.RouteData, new RouteData(typeof(OpenPage), new Dictionary<string, object?> { ["Id"] = null })));
+        Assert.Equal("<p>open </p>", alone.Markup);
     }
 
     [Fact]
@@ -55,6 +59,10 @@ public class RouteViewTests : LibraryContext
 
         Auth.SetPolicies("CanEdit");
         Assert.Contains("policy", RenderRoute<PolicyPage>());
+        Assert.Equal("not authorized", RenderRoute<PolicyRolePage>());
+
+        Auth.SetRoles("Admin");
+        Assert.Contains("policy and role", RenderRoute<PolicyRolePage>());
     }
 
     [Fact]
@@ -72,6 +80,12 @@ public class RouteViewTests : LibraryContext
         Assert.Equal("denied", RenderCore<RolePage>());
         Auth.SetAuthorized("ada").SetRoles("Admin");
         Assert.Equal("authorized", RenderCore<RolePage>());
+        Assert.Equal("denied", RenderCore<PolicyPage>());
+
+        Auth.SetPolicies("CanEdit").SetRoles();
+        Assert.Equal("denied", RenderCore<PolicyRolePage>());
+        Auth.SetRoles("Admin");
+        Assert.Equal("authorized", RenderCore<PolicyRolePage>());
     }
 
     private class CoreRouteView : AuthorizeRouteViewCore
@@ -97,5 +111,6 @@ public class RouteViewTests : LibraryContext
     [Authorize] private class SignedInPage() : TextPage("signed in");
     [Authorize(Roles = "Admin, Editor")] private class RolePage() : TextPage("role");
     [Authorize(Policy = "CanEdit")] private class PolicyPage() : TextPage("policy");
+    [Authorize(Policy = "CanEdit", Roles = "Admin")] private class PolicyRolePage() : TextPage("policy and role");
     [Layout(typeof(OwnLayout))] private class OwnLayoutPage() : TextPage("own layout");
 }

@@ -36,6 +36,10 @@ public class ExampleHostTests(WebApplicationFactory<Program> factory) : IClassFi
         var logout = await client.GetAsync("/logout");
         Assert.Contains("expires=Thu, 01 Jan 1970", SetCookie(logout, "devkit.auth"));
         Assert.Equal(HttpStatusCode.Redirect, (await client.GetAsync("/dashboard")).StatusCode);
+
+        var overHttps = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false, BaseAddress = new Uri("https://localhost") });
+        login = await overHttps.PostAsync("/login", new FormUrlEncodedContent(new Dictionary<string, string> { ["name"] = "ada" }));
+        Assert.Contains("; secure", SetCookie(login, "devkit.auth"));
     }
 
     [Fact]
