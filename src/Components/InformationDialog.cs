@@ -23,45 +23,45 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
 
         [Inject] private IStringLocalizer<CoreResource> Localizer { get; set; } = default!;
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
+            builder.OpenElement(0, "div");
 
-            __builder.OpenElement(1, "div");
-            __builder.AddAttribute(2, "class", "alert alert-info");
+            builder.OpenElement(1, "div");
+            builder.AddAttribute(2, "class", "alert alert-info");
             // Message is rendered as raw markup, not encoded, so callers must pass HTML they
             // control.
-            __builder.AddContent(3, (MarkupString)Message);
+            builder.AddContent(3, (MarkupString)Message);
 
-            __builder.AddMarkupContent(4, "\r\n        <hr>\r\n        ");
+            builder.AddMarkupContent(4, "\r\n        <hr>\r\n        ");
 
-            __builder.OpenElement(5, "strong");
-            __builder.AddContent(6, Localizer[CoreResource.Information_Dialog_Message]);
-            __builder.CloseElement();
+            builder.OpenElement(5, "strong");
+            builder.AddContent(6, Localizer[CoreResource.Information_Dialog_Message]);
+            builder.CloseElement();
 
-            __builder.CloseElement();
+            builder.CloseElement();
 
-            __builder.AddMarkupContent(7, "\r\n\r\n    ");
+            builder.AddMarkupContent(7, "\r\n\r\n    ");
 
-            __builder.OpenElement(8, "button");
+            builder.OpenElement(8, "button");
 
-            __builder.AddAttribute(9, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Continue));
+            builder.AddAttribute(9, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Continue));
 
-            __builder.AddAttribute(10, "class", "btn f-sm btn-success");
-            __builder.AddContent(11, Localizer[CoreResource.Information_Dialog_Continue_Btn]);
-            __builder.CloseElement();
+            builder.AddAttribute(10, "class", "btn f-sm btn-success");
+            builder.AddContent(11, Localizer[CoreResource.Information_Dialog_Continue_Btn]);
+            builder.CloseElement();
 
-            __builder.AddMarkupContent(12, "\r\n    ");
+            builder.AddMarkupContent(12, "\r\n    ");
 
-            __builder.OpenElement(13, "button");
+            builder.OpenElement(13, "button");
 
-            __builder.AddAttribute(14, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cancel));
+            builder.AddAttribute(14, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cancel));
 
-            __builder.AddAttribute(15, "class", "btn f-sm btn-warning");
-            __builder.AddContent(16, Localizer[CoreResource.Information_Dialog_Cancel_Btn]);
-            __builder.CloseElement();
+            builder.AddAttribute(15, "class", "btn f-sm btn-warning");
+            builder.AddContent(16, Localizer[CoreResource.Information_Dialog_Cancel_Btn]);
+            builder.CloseElement();
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
         /// <summary>

@@ -89,67 +89,67 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
             await PageChangedCallback.InvokeAsync(pageNumber);
         }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "nav");
-            __builder.AddAttribute(1, "class", "mt-2");
+            builder.OpenElement(0, "nav");
+            builder.AddAttribute(1, "class", "mt-2");
 
-            __builder.OpenElement(2, "div");
-            __builder.AddAttribute(3, "class", "container");
+            builder.OpenElement(2, "div");
+            builder.AddAttribute(3, "class", "container");
 
 
-            __builder.OpenElement(4, "div");
-            __builder.AddAttribute(5, "class", "row");
+            builder.OpenElement(4, "div");
+            builder.AddAttribute(5, "class", "row");
 
-            __builder.OpenElement(6, "div");
-            __builder.AddAttribute(7, "class", "w-100 overflow-auto");
+            builder.OpenElement(6, "div");
+            builder.AddAttribute(7, "class", "w-100 overflow-auto");
 
-            __builder.OpenElement(8, "ul");
-            __builder.AddAttribute(9, "class", "pagination justify-content-center flex-nowrap");
-            __builder.AddAttribute(10, "style", "min-width: max-content;");
+            builder.OpenElement(8, "ul");
+            builder.AddAttribute(9, "class", "pagination justify-content-center flex-nowrap");
+            builder.AddAttribute(10, "style", "min-width: max-content;");
 
-            __builder.OpenElement(11, "li");
-            __builder.AddAttribute(12, "class", "page-item " + (CurrentPage > 1 ? "cursor-pointer" : "disabled"));
+            builder.OpenElement(11, "li");
+            builder.AddAttribute(12, "class", "page-item " + (CurrentPage > 1 ? "cursor-pointer" : "disabled"));
 
-            __builder.OpenElement(13, "span");
-            __builder.AddAttribute(14, "class", "page-link");
-            __builder.AddAttribute(15, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(CurrentPage - 1)));
-            __builder.AddContent(16, "«");
+            builder.OpenElement(13, "span");
+            builder.AddAttribute(14, "class", "page-link");
+            builder.AddAttribute(15, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(CurrentPage - 1)));
+            builder.AddContent(16, "«");
 
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
 
             if (ShowFirstPage)
             {
-                __builder.OpenElement(17, "li");
-                __builder.AddAttribute(18, "class", "cursor-pointer page-item " + (CurrentPage == 1 ? "active" : ""));
+                builder.OpenElement(17, "li");
+                builder.AddAttribute(18, "class", "cursor-pointer page-item " + (CurrentPage == 1 ? "active" : ""));
 
-                __builder.OpenElement(19, "span");
-                __builder.AddAttribute(20, "class", "page-link");
-                __builder.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(1))));
-                __builder.AddContent(22, "1");
-                __builder.CloseElement();
+                builder.OpenElement(19, "span");
+                builder.AddAttribute(20, "class", "page-link");
+                builder.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(1))));
+                builder.AddContent(22, "1");
+                builder.CloseElement();
 
-                __builder.CloseElement();
+                builder.CloseElement();
 
                 if (FirstEllipsisNeeded)
                 {
-                    __builder.AddMarkupContent(23, "<li class=\"page-item disabled\"><span class=\"page-link\">...</span></li>");
+                    builder.AddMarkupContent(23, "<li class=\"page-item disabled\"><span class=\"page-link\">...</span></li>");
                 }
             }
 
 
             foreach (var visiblePages in VisiblePages)
             {
-                __builder.OpenElement(24, "li");
-                __builder.AddAttribute(25, "class", "cursor-pointer page-item " + (visiblePages == CurrentPage ? "active" : ""));
+                builder.OpenElement(24, "li");
+                builder.AddAttribute(25, "class", "cursor-pointer page-item " + (visiblePages == CurrentPage ? "active" : ""));
 
-                __builder.OpenElement(26, "span");
-                __builder.AddAttribute(27, "class", "page-link");
-                __builder.AddAttribute(28, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(visiblePages))));
-                __builder.AddContent(29, visiblePages);
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.OpenElement(26, "span");
+                builder.AddAttribute(27, "class", "page-link");
+                builder.AddAttribute(28, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(visiblePages))));
+                builder.AddContent(29, visiblePages);
+                builder.CloseElement();
+                builder.CloseElement();
             }
 
 
@@ -157,76 +157,76 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
             {
                 if (LastEllipsisNeeded)
                 {
-                    __builder.AddMarkupContent(30, "<li class=\"page-item disabled\"><span class=\"page-link\">...</span></li>");
+                    builder.AddMarkupContent(30, "<li class=\"page-item disabled\"><span class=\"page-link\">...</span></li>");
                 }
 
-                __builder.OpenElement(31, "li");
-                __builder.AddAttribute(32, "class", "cursor-pointer page-item " + (CurrentPage == TotalPages ? "active" : ""));
+                builder.OpenElement(31, "li");
+                builder.AddAttribute(32, "class", "cursor-pointer page-item " + (CurrentPage == TotalPages ? "active" : ""));
 
-                __builder.OpenElement(33, "span");
-                __builder.AddAttribute(34, "class", "page-link");
-                __builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(TotalPages))));
-                __builder.AddContent(36, TotalPages);
-                __builder.CloseElement();
-                __builder.CloseElement();
+                builder.OpenElement(33, "span");
+                builder.AddAttribute(34, "class", "page-link");
+                builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(TotalPages))));
+                builder.AddContent(36, TotalPages);
+                builder.CloseElement();
+                builder.CloseElement();
             }
 
-            __builder.OpenElement(37, "li");
-            __builder.AddAttribute(38, "class", "page-item " + (CurrentPage < TotalPages ? "cursor-pointer" : "disabled"));
+            builder.OpenElement(37, "li");
+            builder.AddAttribute(38, "class", "page-item " + (CurrentPage < TotalPages ? "cursor-pointer" : "disabled"));
 
-            __builder.OpenElement(39, "span");
-            __builder.AddAttribute(40, "class", "page-link");
-            __builder.AddAttribute(41, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(CurrentPage + 1)));
-            __builder.AddContent(42, "»");
+            builder.OpenElement(39, "span");
+            builder.AddAttribute(40, "class", "page-link");
+            builder.AddAttribute(41, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(CurrentPage + 1)));
+            builder.AddContent(42, "»");
 
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
 
-            __builder.CloseElement();
-            __builder.CloseElement();
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
 
             if (ShowInfoArea)
             {
-                __builder.OpenElement(43, "div");
-                __builder.AddAttribute(44, "class", "bg-pagination-info-area p-2 border rounded-3 d-flex justify-content-between align-items-center");
+                builder.OpenElement(43, "div");
+                builder.AddAttribute(44, "class", "bg-pagination-info-area p-2 border rounded-3 d-flex justify-content-between align-items-center");
 
-                __builder.OpenElement(45, "span");
-                __builder.AddContent(46, CoreLocalizer[CoreResource.Total_Records]);
-                __builder.AddContent(47, ": ");
+                builder.OpenElement(45, "span");
+                builder.AddContent(46, CoreLocalizer[CoreResource.Total_Records]);
+                builder.AddContent(47, ": ");
 
-                __builder.OpenElement(48, "strong");
-                __builder.AddContent(49, TotalRecords);
-                __builder.CloseElement();
+                builder.OpenElement(48, "strong");
+                builder.AddContent(49, TotalRecords);
+                builder.CloseElement();
 
-                __builder.CloseElement();
+                builder.CloseElement();
 
-                __builder.AddMarkupContent(50, "\r\n            ");
+                builder.AddMarkupContent(50, "\r\n            ");
 
-                __builder.OpenElement(51, "span");
-                __builder.AddContent(52, CoreLocalizer[CoreResource.Page]);
-                __builder.AddContent(53, " ");
+                builder.OpenElement(51, "span");
+                builder.AddContent(52, CoreLocalizer[CoreResource.Page]);
+                builder.AddContent(53, " ");
 
-                __builder.OpenElement(54, "strong");
+                builder.OpenElement(54, "strong");
                 // With no records CurrentPage may still be 1, so show 0 to read "0 of 0".
-                __builder.AddContent(55, TotalPages == 0 ? 0 : CurrentPage);
-                __builder.CloseElement();
+                builder.AddContent(55, TotalPages == 0 ? 0 : CurrentPage);
+                builder.CloseElement();
 
-                __builder.AddContent(56, " ");
-                __builder.AddContent(57, CoreLocalizer[CoreResource.Of]);
-                __builder.AddContent(58, " ");
+                builder.AddContent(56, " ");
+                builder.AddContent(57, CoreLocalizer[CoreResource.Of]);
+                builder.AddContent(58, " ");
 
-                __builder.OpenElement(59, "strong");
-                __builder.AddContent(60, TotalPages);
-                __builder.CloseElement();
+                builder.OpenElement(59, "strong");
+                builder.AddContent(60, TotalPages);
+                builder.CloseElement();
 
-                __builder.CloseElement();
+                builder.CloseElement();
 
-                __builder.CloseElement();
+                builder.CloseElement();
             }
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
     }
 }

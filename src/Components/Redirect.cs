@@ -22,7 +22,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
             NavigationManager.NavigateTo(Path, forceLoad: true);
         }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
         }
     }

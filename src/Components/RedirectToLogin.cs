@@ -25,7 +25,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
             NavigationManager.NavigateTo($"{loginPath}?{queryKey}=/{Uri.EscapeDataString(NavigationManager.ToBaseRelativePath(NavigationManager.Uri))}", forceLoad: true);
         }
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
         }
     }

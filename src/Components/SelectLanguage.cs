@@ -32,75 +32,75 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
         [Parameter] public string WrapperId { get; set; } = "select-language";
 
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             if (!LocalizationSettings.HasMoreThanOneLanguage())
             {
                 return;
             }
 
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "id", WrapperId);
-            __builder.AddAttribute(2, "class", "btn f-sm-group " + WrapperCssClass);
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "id", WrapperId);
+            builder.AddAttribute(2, "class", "btn f-sm-group " + WrapperCssClass);
 
-            __builder.OpenElement(3, "button");
-            __builder.AddAttribute(4, "type", "button");
+            builder.OpenElement(3, "button");
+            builder.AddAttribute(4, "type", "button");
 
-            __builder.AddAttribute(5, "class", BtnCssClass + "  dropdown-toggle");
-            __builder.AddAttribute(6, "data-bs-toggle", "dropdown");
-            __builder.AddAttribute(7, "aria-expanded", "false");
+            builder.AddAttribute(5, "class", BtnCssClass + "  dropdown-toggle");
+            builder.AddAttribute(6, "data-bs-toggle", "dropdown");
+            builder.AddAttribute(7, "aria-expanded", "false");
 
             if (ShowIcon)
             {
-                __builder.OpenElement(8, "i");
-                __builder.AddAttribute(9, "class", "bi bi-globe-americas me-1 " + IconCssClass);
-                __builder.CloseElement();
+                builder.OpenElement(8, "i");
+                builder.AddAttribute(9, "class", "bi bi-globe-americas me-1 " + IconCssClass);
+                builder.CloseElement();
             }
 
             if (ShowSelectedItem)
             {
                 if (ShowShortName)
                 {
-                    __builder.OpenElement(10, "span");
-                    __builder.AddAttribute(11, "class", "selected-language-code " + SelectedItemCssClass);
+                    builder.OpenElement(10, "span");
+                    builder.AddAttribute(11, "class", "selected-language-code " + SelectedItemCssClass);
                     // ShowShortName chooses between the short code and the full name of the
                     // current language; both use the same SelectedItemCssClass.
-                    __builder.AddContent(12, LocalizationSettings.GetCurrentLanguageShortName());
-                    __builder.CloseElement();
+                    builder.AddContent(12, LocalizationSettings.GetCurrentLanguageShortName());
+                    builder.CloseElement();
                 }
                 else
                 {
-                    __builder.OpenElement(13, "span");
-                    __builder.AddAttribute(14, "class", "selected-language-name " + SelectedItemCssClass);
-                    __builder.AddContent(15, LocalizationSettings.GetCurrentLanguageName());
-                    __builder.CloseElement();
+                    builder.OpenElement(13, "span");
+                    builder.AddAttribute(14, "class", "selected-language-name " + SelectedItemCssClass);
+                    builder.AddContent(15, LocalizationSettings.GetCurrentLanguageName());
+                    builder.CloseElement();
                 }
             }
 
-            __builder.CloseElement();
-            __builder.AddMarkupContent(16, "\r\n        ");
+            builder.CloseElement();
+            builder.AddMarkupContent(16, "\r\n        ");
 
-            __builder.OpenElement(17, "ul");
-            __builder.AddAttribute(18, "class", "dropdown-menu");
+            builder.OpenElement(17, "ul");
+            builder.AddAttribute(18, "class", "dropdown-menu");
 
             foreach (var item in LocalizationSettings.Languages)
             {
-                __builder.OpenElement(19, "li");
+                builder.OpenElement(19, "li");
 
-                __builder.OpenElement(20, "span");
-                __builder.AddAttribute(21, "class", "dropdown-item cursor-pointer");
+                builder.OpenElement(20, "span");
+                builder.AddAttribute(21, "class", "dropdown-item cursor-pointer");
                 // Each handler captures its own item, since foreach makes a fresh variable per
                 // pass.
-                __builder.AddAttribute(22, "onclick", EventCallback.Factory.Create(this, () => { RedirectToSetCulturePage(item.Code); }));
-                __builder.AddContent(23, item.Name);
-                __builder.CloseElement();
+                builder.AddAttribute(22, "onclick", EventCallback.Factory.Create(this, () => { RedirectToSetCulturePage(item.Code); }));
+                builder.AddContent(23, item.Name);
+                builder.CloseElement();
 
-                __builder.CloseElement();
+                builder.CloseElement();
             }
 
-            __builder.CloseElement();
+            builder.CloseElement();
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
         /// <summary>
