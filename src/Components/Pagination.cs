@@ -126,7 +126,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
 
                 builder.OpenElement(19, "span");
                 builder.AddAttribute(20, "class", "page-link");
-                builder.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(1))));
+                builder.AddAttribute(21, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(1)));
                 builder.AddContent(22, "1");
                 builder.CloseElement();
 
@@ -139,15 +139,15 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
             }
 
 
-            foreach (var visiblePages in VisiblePages)
+            foreach (var pageNumber in VisiblePages)
             {
                 builder.OpenElement(24, "li");
-                builder.AddAttribute(25, "class", "cursor-pointer page-item " + (visiblePages == CurrentPage ? "active" : ""));
+                builder.AddAttribute(25, "class", "cursor-pointer page-item " + (pageNumber == CurrentPage ? "active" : ""));
 
                 builder.OpenElement(26, "span");
                 builder.AddAttribute(27, "class", "page-link");
-                builder.AddAttribute(28, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(visiblePages))));
-                builder.AddContent(29, visiblePages);
+                builder.AddAttribute(28, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(pageNumber)));
+                builder.AddContent(29, pageNumber);
                 builder.CloseElement();
                 builder.CloseElement();
             }
@@ -165,7 +165,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
 
                 builder.OpenElement(33, "span");
                 builder.AddAttribute(34, "class", "page-link");
-                builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, (() => SetCurrentPage(TotalPages))));
+                builder.AddAttribute(35, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => SetCurrentPage(TotalPages)));
                 builder.AddContent(36, TotalPages);
                 builder.CloseElement();
                 builder.CloseElement();
