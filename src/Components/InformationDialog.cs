@@ -3,6 +3,7 @@ using Blazored.Modal.Services;
 using SeldeLia.DevKit.Core.Resources;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 
 namespace SeldeLia.DevKit.Web.Blazor.Server.Components
@@ -45,7 +46,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
 
             builder.OpenElement(8, "button");
 
-            builder.AddAttribute(9, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Continue));
+            builder.AddAttribute(9, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Continue));
 
             builder.AddAttribute(10, "class", "btn f-sm btn-success");
             builder.AddContent(11, Localizer[CoreResource.Information_Dialog_Continue_Btn]);
@@ -55,7 +56,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
 
             builder.OpenElement(13, "button");
 
-            builder.AddAttribute(14, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Cancel));
+            builder.AddAttribute(14, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
 
             builder.AddAttribute(15, "class", "btn f-sm btn-warning");
             builder.AddContent(16, Localizer[CoreResource.Information_Dialog_Cancel_Btn]);
