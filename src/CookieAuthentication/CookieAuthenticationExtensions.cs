@@ -27,8 +27,8 @@ internal static class CookieAuthenticationExtensions
         {
             // "Cookies" must match the scheme name used by AddCookie and by
             // CookieAuthenticationService.SignInAsync and SignOutAsync.
-            options.DefaultScheme = "Cookies";
-            options.DefaultChallengeScheme = "Cookies";
+            options.DefaultScheme = CookieAuthenticationDefaults.AuthenticationScheme;
+            options.DefaultChallengeScheme = CookieAuthenticationDefaults.AuthenticationScheme;
         });
         // With no scheme name given, the handler is registered under "Cookies".
         authenticationBuilder.AddCookie((option) =>
@@ -68,20 +68,20 @@ internal class CookieAuthenticationService : ICookieAuthenticationService
 
         // A non-empty authentication type is what makes the identity count as authenticated.
         var id = new ClaimsIdentity(claims,
-            "Cookies");
+            CookieAuthenticationDefaults.AuthenticationScheme);
         var authProperties = new AuthenticationProperties
         {
             AllowRefresh = _settings.AllowRefresh,
             IsPersistent = isPersistent,
             IssuedUtc = DateTime.UtcNow
         };
-        await _httpContextAccessor.HttpContext.SignInAsync("Cookies",
+        await _httpContextAccessor.HttpContext.SignInAsync(CookieAuthenticationDefaults.AuthenticationScheme,
             new ClaimsPrincipal(id), authProperties);
     }
 
     public async Task SignOutAsync()
     {
-        await _httpContextAccessor.HttpContext.SignOutAsync("Cookies");
+        await _httpContextAccessor.HttpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
     }
 
     private List<Claim> GetClaims(string userId, string userName, string email, string userType,
@@ -96,9 +96,7 @@ internal class CookieAuthenticationService : ICookieAuthenticationService
         // Null roles or permissions add no claims.
         foreach (var role in roles ?? [])
         {
-            // This is the same type as ClaimTypes.Role, so IsInRole and role authorization see
-            // these claims.
-            claims.Add(new Claim("http://schemas.microsoft.com/ws/2008/06/identity/claims/role", role));
+            claims.Add(new Claim(ClaimTypes.Role, role));
         }
 
         foreach (var permission in permissions ?? [])
