@@ -45,8 +45,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components;
             if (AuthenticationState != null)
             {
                 var authenticationState = await AuthenticationState;
-                var isAuthorized = await IsAuthorizedAsync(authenticationState!);
-                Authorized = isAuthorized;
+                Authorized = await IsAuthorizedAsync(authenticationState);
                 IsAuthorizing = false;
             }
         }

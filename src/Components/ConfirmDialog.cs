@@ -57,7 +57,7 @@ public class ConfirmDialog : ComponentBase
 
     private async Task Confirm()
     {
-        await ModalInstance.CloseAsync(ModalResult.Ok<bool>(true));
+        await ModalInstance.CloseAsync(ModalResult.Ok(true));
     }
 
     private async Task Cancel()

@@ -69,7 +69,7 @@ public class CustomAuthorizeRouteView : ComponentBase
                     layoutBuilder.AddComponentParameter(6, "Type", EffectiveLayoutType);
                     // The layout receives the page as its Body fragment; route values are passed
                     // there, not to the layout.
-                    layoutBuilder.AddComponentParameter(7, "Parameters", (IDictionary<string, object>)GetLayoutParameters());
+                    layoutBuilder.AddComponentParameter(7, "Parameters", GetLayoutParameters());
                     layoutBuilder.CloseComponent();
                 }));
                 builder.CloseComponent();
@@ -78,7 +78,7 @@ public class CustomAuthorizeRouteView : ComponentBase
 
             builder.OpenComponent<DynamicComponent>(8);
             builder.AddComponentParameter(9, "Type", RouteData.PageType);
-            builder.AddComponentParameter(10, "Parameters", (IDictionary<string, object>)GetRouteParameters());
+            builder.AddComponentParameter(10, "Parameters", GetRouteParameters());
             builder.CloseComponent();
             return;
         }
@@ -103,9 +103,7 @@ public class CustomAuthorizeRouteView : ComponentBase
         {
             var authenticationState = await AuthenticationState;
             _currentAuthenticationState = authenticationState;
-            var authorized = await IsAuthorizedAsync(authenticationState);
-            
-            Authorized = authorized;
+            Authorized = await IsAuthorizedAsync(authenticationState);
             IsAuthorizing = false;
         }
     }

@@ -59,7 +59,7 @@ namespace SeldeLia.DevKit.Web.Blazor.Server.Components
                 builder.AddComponentParameter(12, "Position", ToastPosition.BottomCenter);
                 // Timeout is in seconds in Blazored.Toast, so toasts close after five seconds.
                 builder.AddComponentParameter(13, "Timeout", 5);
-                builder.AddComponentParameter(14, "IconType", (IconType?)IconType.FontAwesome);
+                builder.AddComponentParameter(14, "IconType", IconType.FontAwesome);
                 // Empty icon strings together with the FontAwesome icon type leave each toast kind
                 // without a glyph.
                 builder.AddComponentParameter(15, "ErrorIcon", "");
